@@ -196,7 +196,7 @@ public static class Engine
         public void Step()
         {
             if (!steps.MoveNext()) routines.Remove(this);
-            else at = now + (steps.Current is WaitForSeconds w ? w.seconds : 0) - 1e-6;
+            else at = now + (steps.Current is WaitForSeconds w ? w.seconds : 0) - 1e-6; // summed frame steps may fall just short
         }
     }
 
