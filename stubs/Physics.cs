@@ -38,12 +38,11 @@ static class Physics
     internal static void Triggers()
     {
         var now = new HashSet<(Component, Component)>();
-        Enter(Live<Collider2D>(), c => (c.transform.position + c.offset, Half(new Vector3(c.size.x, c.size.y, float.PositiveInfinity), c.transform.localScale)), "OnTriggerEnter2D", now);
-        Enter(Live<Collider>(), c => (c.transform.position + c.center, Half(c.size, c.transform.localScale)), "OnTriggerEnter", now);
+        var live = Object.FindObjectsOfType<Component>().Where(c => !Engine.doomed.Contains(c)).ToList();
+        Enter(live.OfType<Collider2D>().ToList(), c => (c.transform.position + c.offset, Half(new Vector3(c.size.x, c.size.y, float.PositiveInfinity), c.transform.localScale)), "OnTriggerEnter2D", now);
+        Enter(live.OfType<Collider>().ToList(), c => (c.transform.position + c.center, Half(c.size, c.transform.localScale)), "OnTriggerEnter", now);
         touching = now;
     }
-
-    static List<T> Live<T>() => Object.FindObjectsOfType<Component>().Where(c => !Engine.doomed.Contains(c)).OfType<T>().ToList();
 
     static Vector3 Half(Vector3 size, Vector3 scale) =>
         new Vector3(Math.Abs(size.x * scale.x), Math.Abs(size.y * scale.y), Math.Abs(size.z * scale.z)) * 0.5f;
