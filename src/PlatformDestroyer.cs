@@ -18,6 +18,8 @@ public class PlatformDestroyer : MonoBehaviour
     {
         if (col.gameObject.tag == "Platform")
         {
+            // Untags the row's cubes so that its other cubes entering this frame do not count it again.
+            foreach (Transform cube in col.gameObject.transform.parent) cube.gameObject.tag = "Untagged";
             // Destroys the parent, removing the whole obstacle row rather than one cube.
             Destroy(col.gameObject.transform.parent.gameObject);
             // Keeps the manager's live count in step so it may spawn again under the limit.

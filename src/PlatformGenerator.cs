@@ -62,8 +62,9 @@ public class PlatformGenerator : MonoBehaviour
         {
             cube.gameObject.tag = "Platform";
             // The 3D collider from CreatePrimitive does not take part in 2D physics, so it is
-            // swapped for a BoxCollider2D that 2D triggers see.
-            Destroy(cube.GetComponent<BoxCollider>());
+            // swapped for a BoxCollider2D that 2D triggers see; it goes at once, as the engine refuses
+            // a 2D collider beside a 3D one.
+            DestroyImmediate(cube.GetComponent<BoxCollider>());
             cube.gameObject.AddComponent<BoxCollider2D>();
         }
         platformParent.tag = "Platform";

@@ -19,8 +19,8 @@ public class VoiceControl : MonoBehaviour
         // Muted playback still feeds GetOutputData, so loudness is measured without echo until
         // Space unmutes it.
         _audio.mute = true;
-        // Busy-waits until the microphone delivers samples; blocks the frame if it never does.
-        while (Microphone.GetPosition(null) <= 0) { }
+        // Busy-waits until the microphone delivers samples; gives up when nothing records.
+        while (Microphone.GetPosition(null) <= 0 && Microphone.IsRecording(null)) { }
         _audio.Play();
     }
 

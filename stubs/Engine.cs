@@ -15,6 +15,7 @@ public class Object
     internal bool destroyed;
 
     public static void Destroy(Object obj) => Engine.doomed.Add(obj);
+    public static void DestroyImmediate(Component obj) { obj.destroyed = true; obj.gameObject.components.Remove(obj); }
     public static void DontDestroyOnLoad(GameObject target) => target.kept = true;
     public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
 

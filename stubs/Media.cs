@@ -81,6 +81,7 @@ public static class Microphone
         return clip;
     }
 
+    public static bool IsRecording(string deviceName) => clip != null;
     public static int GetPosition(string deviceName) => clip == null ? 0 : (int)(recorded % clip.data.Length);
 
     // Fills the clip with what has been heard up to now, the device's 10 ms buffer ahead.

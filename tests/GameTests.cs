@@ -113,7 +113,7 @@ public class GameTests
         set.transform.position = Find<PlatformDestroyer>().transform.position;
         Run(0.05f);
         Assert.DoesNotContain(Object.FindObjectsOfType<Transform>(), t => t == set.transform || cubes.Contains(t));
-        Assert.True(manager.totalNumberOfPlatforms < manager.platformSpawnLimit);
+        Assert.Equal(0, manager.totalNumberOfPlatforms);
     }
 
     [Fact]
