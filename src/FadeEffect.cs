@@ -1,14 +1,10 @@
 using UnityEngine;
 
+/// <summary>
+/// Empty Start and Update: this component currently does nothing at runtime.
+/// </summary>
 public class FadeEffect : MonoBehaviour
 {
-
-    /// <summary>
-    /// Empty constructor, Start and Update: this component currently does nothing at runtime.
-    /// </summary>
-    public FadeEffect()
-    {
-    }
 
     private void Start()
     {
