@@ -5,7 +5,7 @@ public class BackgroundChainer : MonoBehaviour
 	public GameObject background;
 	public Transform spawnPosition;
 	public Vector3 offset;
-	private int i = 0;
+	private int copies = 0;
 	void Start ()
 	{
 	
@@ -24,11 +24,11 @@ public class BackgroundChainer : MonoBehaviour
 	private void OnTriggerEnter(Collider other)
 	{
 		GameObject copy = Instantiate(background);
-		i += 1;
+		copies += 1;
 		copy.transform.position = spawnPosition.position - offset;
 		// Every odd copy is turned 180 degrees and scrolls in reverse, so neighbouring copies
 		// alternate.
-		if (i % 2 != 0)
+		if (copies % 2 != 0)
 		{
 			copy.transform.Rotate(new Vector3(0, 180, 0));
 			copy.GetComponent<BackgroundScroll>().speed *= -1;

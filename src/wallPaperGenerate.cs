@@ -6,12 +6,12 @@ public class wallPaperGenerate : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        GameObject sc = Instantiate(wallpaper);
-        sc.transform.tag = "Walpaper";
+        GameObject copy = Instantiate(wallpaper);
+        copy.transform.tag = "Walpaper";
        
-        sc.transform.position = transform.position;
+        copy.transform.position = transform.position;
         // Parents to this object's parent so the copy shares that hierarchy.
-        sc.transform.parent = transform.parent.transform;
+        copy.transform.parent = transform.parent.transform;
     }
 
     // Update is called once per frame
@@ -26,11 +26,11 @@ public class wallPaperGenerate : MonoBehaviour
     {
         if(collision.tag=="Walpaper")
         {
-            GameObject sc = Instantiate(wallpaper);
-            sc.transform.tag = "Walpaper";
+            GameObject copy = Instantiate(wallpaper);
+            copy.transform.tag = "Walpaper";
 
-            sc.transform.position = transform.position;
-            sc.transform.parent = transform.parent.transform;
+            copy.transform.position = transform.position;
+            copy.transform.parent = transform.parent.transform;
             }
     }
 }
