@@ -50,13 +50,13 @@ public class VoiceControl : MonoBehaviour
     float GetAveragedVolume()
     {
         float[] data = new float[256];
-        float a = 0;
+        float sum = 0;
         _audio.GetOutputData(data, 0);
         foreach (float s in data)
         {
-            a += Mathf.Abs(s);
+            sum += Mathf.Abs(s);
         }
         // Mean absolute amplitude of the last 256 output samples, in 0..1.
-        return a / 256;
+        return sum / data.Length;
     }
 }
