@@ -52,9 +52,9 @@ public class ObstacleSetManager : MonoBehaviour
     }
     private void OnDrawGizmos()
     {
-        Gizmos.DrawWireCube(platformStart.transform.position, previewDisplaySize);
+        Gizmos.DrawWireCube(platformStart.position, previewDisplaySize);
         Gizmos.color = Color.green;
-        Gizmos.DrawWireCube(platformEnd.transform.position, previewDisplaySize);
+        Gizmos.DrawWireCube(platformEnd.position, previewDisplaySize);
         Gizmos.color = Color.red;
     }
 }

@@ -37,13 +37,13 @@ public class ScreenStateManager : MonoBehaviour
             {
                 screenState = ScreenState.InGame;
             }
-            startText.gameObject.SetActive(true);
+            startText.SetActive(true);
         }
         else if (screenState == ScreenState.InGame && !initGame)
         {
             PlatformSpawner.SetActive(true);
-            startText.gameObject.SetActive(false);
-            titleText.gameObject.SetActive(false);
+            startText.SetActive(false);
+            titleText.SetActive(false);
         }
 
         // Application.Quit has no effect in the editor.

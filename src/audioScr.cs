@@ -21,6 +21,6 @@ public class audioScr : MonoBehaviour
 
         }
         ScreenStateManager.soundNum++;
-        DontDestroyOnLoad(transform.gameObject);
+        DontDestroyOnLoad(gameObject);
     }
 }

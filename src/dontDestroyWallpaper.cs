@@ -13,6 +13,6 @@ public class dontDestroyWallpaper : MonoBehaviour
            
         }
         ScreenStateManager.walpaperNum++;
-        DontDestroyOnLoad(transform.gameObject);
+        DontDestroyOnLoad(gameObject);
     }
 }

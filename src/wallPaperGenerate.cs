@@ -11,7 +11,7 @@ public class wallPaperGenerate : MonoBehaviour
        
         copy.transform.position = transform.position;
         // Parents to this object's parent so the copy shares that hierarchy.
-        copy.transform.parent = transform.parent.transform;
+        copy.transform.parent = transform.parent;
     }
 
     // Update is called once per frame
@@ -30,7 +30,7 @@ public class wallPaperGenerate : MonoBehaviour
             copy.transform.tag = "Walpaper";
 
             copy.transform.position = transform.position;
-            copy.transform.parent = transform.parent.transform;
+            copy.transform.parent = transform.parent;
             }
     }
 }

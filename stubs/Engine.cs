@@ -70,7 +70,6 @@ public class GameObject : Object
     public string tag = "Untagged";
     public bool activeSelf { get; internal set; } = true;
     public Transform transform { get; }
-    public GameObject gameObject => this;
     public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
     // A new object joins the running scene.
